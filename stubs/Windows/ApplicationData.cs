@@ -57,6 +57,7 @@ namespace Windows.Storage
         internal ApplicationDataContainerSettings(string file)
         {
             this.file = file;
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
             if (File.Exists(file))
             {
                 values = JsonSerializer.Deserialize<Dictionary<string, object>>(File.ReadAllText(file));
@@ -85,7 +86,6 @@ namespace Windows.Storage
                 lock (values)
                 {
                     values[key] = value;
-                    Directory.CreateDirectory(Path.GetDirectoryName(file));
                     File.WriteAllText(file, JsonSerializer.Serialize(values));
                 }
             }
