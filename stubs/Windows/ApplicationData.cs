@@ -20,13 +20,8 @@ namespace Windows.Storage
         public ApplicationDataContainer LocalSettings { get; } =
             new ApplicationDataContainer(Path.Combine(appFolder, "settings.json"));
 
-        public StorageFolder LocalFolder
-        {
-            get
-            {
-                return new StorageFolder(Directory.CreateDirectory(Path.Combine(appFolder, "LocalState")).FullName);
-            }
-        }
+        public StorageFolder LocalFolder { get; } =
+            new StorageFolder(Directory.CreateDirectory(Path.Combine(appFolder, "LocalState")).FullName);
     }
 
     public class StorageFolder
