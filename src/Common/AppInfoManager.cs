@@ -20,7 +20,7 @@ namespace Common.Common
             }
             catch (System.Exception)
             {
-                return System.Reflection.Assembly.GetEntryAssembly().FullName;
+                return System.Reflection.Assembly.GetEntryAssembly().GetName().Name;
             }
         }
 
@@ -33,7 +33,7 @@ namespace Common.Common
             }
             catch (System.Exception)
             {
-                var ver = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
+                var ver = System.Reflection.Assembly.GetEntryAssembly().GetName().Version;
                 return string.Format("{0}.{1}.{2}", ver.Major, ver.Minor, ver.Build);
             }
         }
