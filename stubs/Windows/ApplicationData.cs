@@ -12,7 +12,7 @@ namespace Windows.Storage
     {
         // <LocalApplicationData>/<entry assembly name>; set before Current, which reads it.
         private static readonly string appFolder = Path.Combine(
-            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create),
             Assembly.GetEntryAssembly().GetName().Name);
 
         public static ApplicationData Current { get; } = new ApplicationData();
