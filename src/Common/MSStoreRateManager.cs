@@ -38,9 +38,7 @@ namespace Common.Common
                 // false.
                 if (status != null && status.ToString() == "success")
                 {
-                    {
-                        return true;
-                    }
+                    return true;
                 }
             }
             return false;
@@ -55,8 +53,7 @@ namespace Common.Common
                 return false;
             }
             // Returns whether the store app was launched, not whether a review was posted.
-            var success = await Launcher.LaunchUriAsync(new Uri(string.Format("ms-windows-store://review/?ProductId={0}", AppInfoManager.AppId)));
-            return success;
+            return await Launcher.LaunchUriAsync(new Uri(string.Format("ms-windows-store://review/?ProductId={0}", AppInfoManager.AppId)));
         }
     }
 }
