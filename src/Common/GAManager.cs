@@ -29,11 +29,11 @@ namespace Common.Common
             // No events are sent while the tracking id is empty.
             if (!string.IsNullOrEmpty(AppSettingsManager.GAID))
             {
-                SendEventA(strCatefory, strAction, strLabel, value);
+                SendEventInBackground(strCatefory, strAction, strLabel, value);
             }
         }
 
-        private static void SendEventA(string strCatefory, string strAction, string strLabel, long value)
+        private static void SendEventInBackground(string strCatefory, string strAction, string strLabel, long value)
         {
 
             // Runs off the calling thread so sending never blocks the UI; TrackAsync is not
@@ -54,7 +54,6 @@ namespace Common.Common
                     ApplicationInstallerId = "",
                 };
                 tracker.TrackAsync(trackingData);
-                return;
             }
             );
         }
